@@ -5,7 +5,7 @@ namespace Belsavel.Example
 	using Belsavel.Core;
 	using UnityEngine;
 
-	// Calls each job of S8Debug once, as a game script would, and plays the engine's GUI passes
+	// Calls each method of S8Debug once, as a game script would, and plays the engine's GUI passes
 	// through the Unity stand-in.
 	public class Program
 	{
